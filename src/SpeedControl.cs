@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SpeedControl : MonoBehaviour {
+
+	public int currentTrackToSwitch;
+	public bool canSwitch;
+}
