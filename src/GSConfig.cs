@@ -34,6 +34,8 @@ public class GSConfig : MonoBehaviour
     void Awake()
     {
         obj = this;
+        PlayGameServices.authenticationSucceededEvent += authenticationSucceededEvent;
+        PlayGameServices.authenticationFailedEvent += HandleAuthenticationFailedEvent;
 
     }
 

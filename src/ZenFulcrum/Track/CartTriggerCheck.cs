@@ -144,12 +144,12 @@ namespace ZenFulcrum.Track
 
 				GameManager._instance.isLevelFailed = true;
 				GameManager._instance.mainCamera.GetComponent<LookAtCam>().enabled = true;
-				// The explosion spawns here, but the Menu scene is not loaded on this path.
 				Instantiate (explostion,transform.position,transform.rotation);
 				foreach (TrackCart item in allCarts) 
 				{
 					item.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 				}
+				Invoke("LevelFailed",3);
 			}
 
 			if(other.gameObject.name == "AiBrakeTrigger")
