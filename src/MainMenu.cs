@@ -64,7 +64,7 @@ public class MainMenu : MonoBehaviour {
 
 	public void SelectLevel(int level)
 	{
-		// Levels above the unlocked count stay locked; level 1 is always open.
+		// Levels above the unlocked count stay locked; with none saved, only level 1 is open.
 		if(level <= PlayerPrefs.GetInt ("unlockedLevels", 1))
 		{
 			selectedLevel = level;
