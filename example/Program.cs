@@ -55,7 +55,7 @@ public static class Program
 		return true;
 	}
 
-	static GameObject Find(string name) { return Engine.objects.FirstOrDefault(g => g.name == name); }
+	public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(g => g.name == name); }
 
 	static GameObject Make(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null, string tag = "Untagged")
 	{
@@ -157,8 +157,9 @@ public static class Program
 		{
 			GameObject tram = Make("tram" + i, parent: trams, tag: "tramModel");
 			tram.AddComponent<Collider>();
-			tram.AddComponent<TramModel>().doors = new[] { With<DoorScript>("door" + i, 1, 0, 0, tram) };
-			tram.GetComponent<TramModel>().doors[0].zPos = 1;
+			DoorScript door = With<DoorScript>("door" + i, 1, 0, 0, tram);
+			door.zPos = 1;
+			tram.AddComponent<TramModel>().doors = new[] { door };
 			selection.allTrams[i] = tram;
 			selection.allCharacters[i] = Make("passengers" + i, parent: cart);
 		}
@@ -170,12 +171,12 @@ public static class Program
 		foreach (string trigger in "brakeTrigger parkTrigger station1Trigger station1 breakTrigger trackSwitchChanger trackCrossedTrigger levelFailedTrigger AiBrakeTrigger turningTrigger takeLeftTrigger takeRightTrigger canSwitch cannotSwitch aiTriggerCheck cartPhysicChanger joint".Split(' ')) (Find(trigger) ?? Make(trigger)).AddComponent<Collider>();
 		GameObject station = Make("StationCharParent", 8, 0, 5, tag: "StationCharParent");
 
-		CharactersAi drop = Passenger("dropPassenger", 1, 0, Make("seat", parent: selection.allCharacters[0]), "StationDropCharacters");
+		CharactersAi drop = Passenger("dropPassenger", Make("seat", parent: selection.allCharacters[0]), "StationDropCharacters");
 		drop.waypoint = Points(3, 6, 3, 4);
 		CharacterExit exit = drop.gameObject.AddComponent<CharacterExit>();
 		exit.enabled = false;
 		exit.waypoint = Points(6, 5, 6, 7);
-		CharactersAi pick = Passenger("pickPassenger", 1, 0, Make("pickHolder", parent: station), "StationPickCharacters");
+		CharactersAi pick = Passenger("pickPassenger", Make("pickHolder", parent: station), "StationPickCharacters");
 		pick.enabled = false;
 		pick.loop = false;
 		pick.waypoint = Points(5, 5);
@@ -190,9 +191,9 @@ public static class Program
 		follower.height = 2;
 	}
 
-	static CharactersAi Passenger(string name, float x, float z, GameObject parent, string tag)
+	static CharactersAi Passenger(string name, GameObject parent, string tag)
 	{
-		CharactersAi passenger = With<CharactersAi>(name, x, 0, z, parent, tag);
+		CharactersAi passenger = With<CharactersAi>(name, 1, 0, 0, parent, tag);
 		passenger.pauseDuration = 0.5f;
 		passenger.gameObject.AddComponent<Animator>();
 		passenger.gameObject.AddComponent<CharacterController>();

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -31,7 +30,7 @@ public abstract class GameTest
 	protected string Printed { get { return output.ToString(); } }
 	protected int TimesPrinted(string text) { return Printed.Split(text).Length - 1; }
 	protected static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line); }
-	protected static GameObject Find(string name) { return Engine.objects.FirstOrDefault(g => g.name == name); }
+	protected static GameObject Find(string name) { return Program.Find(name); }
 	protected static bool Shown(string name) { return Find(name).activeInHierarchy; }
 	protected static float Brakes { get { return Find("track").GetComponent<Track>().brakes.targetSpeed; } }
 
