@@ -175,7 +175,7 @@ namespace UnityEngine
 			if (nextScene == null) return;
 			string scene = nextScene;
 			nextScene = null;
-			objects.ToList().ForEach(Object.Destroy);
+			objects.Where(g => g.transform.parent == null).ToList().ForEach(Object.Destroy);
 			Application.loadedLevelName = scene;
 			Console.WriteLine("scene " + scene);
 			Application.sceneBuilder(scene);
