@@ -10,9 +10,8 @@ public static class PlayerPrefsX
 		return stored == "" ? new int[0] : stored.Split(',').Select(int.Parse).ToArray();
 	}
 
-	public static bool SetIntArray(string key, int[] value)
+	public static void SetIntArray(string key, int[] value)
 	{
 		PlayerPrefs.SetString(key, string.Join(",", value));
-		return true;
 	}
 }
