@@ -31,10 +31,8 @@ namespace ZenFulcrum.Track
 					item.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX|RigidbodyConstraints.FreezeRotationZ;
 					item.gameObject.GetComponent<Rigidbody>().AddExplosionForce(2F, collision.gameObject.transform.position, 20, 20.0F);
 					item.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;	
-					// This runs once per cart inside the loop, and the first call already loads
-					// the Menu scene.
-					GameManager._instance.LevelFailed ();
 				}
+				GameManager._instance.LevelFailed ();
 			}
 		}
 	}
