@@ -171,6 +171,7 @@ public class LevelTests : GameTest
 		}
 		Run("wait 0.1");
 		Assert.True(Shown("levelFailedPanel"));
+		Assert.Equal(1, TimesPrinted("+++failed"));
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockedLevels"));
 	}
 
