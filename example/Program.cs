@@ -175,6 +175,7 @@ public static class Program
 		drop.waypoint = Points(3, 6, 3, 4);
 		CharacterExit exit = drop.gameObject.AddComponent<CharacterExit>();
 		exit.enabled = false;
+		exit.loop = false;
 		exit.waypoint = Points(6, 5, 6, 7);
 		CharactersAi pick = Passenger("pickPassenger", Make("pickHolder", parent: station), "StationPickCharacters");
 		pick.enabled = false;

@@ -42,7 +42,7 @@ public class CharacterExit : MonoBehaviour {
 		{
 			currentWaypoint = 0;
 		}
-		if(currentWaypoint >= waypoint.Length && isMoving)
+		if(!loop && currentWaypoint >= waypoint.Length && isMoving)
 		{
 			isMoving = false;
 			print ("done patrol");

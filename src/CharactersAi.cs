@@ -43,7 +43,7 @@ public class CharactersAi : MonoBehaviour {
 		}
 		// With loop off, at the end the character idles, then 2 s later plays a random left or
 		// right animation, once only because isMoving is cleared.
-		if(currentWaypoint >= waypoint.Length && isMoving)
+		if(!loop && currentWaypoint >= waypoint.Length && isMoving)
 		{
 			isMoving = false;
 			print ("done patrol");

@@ -288,6 +288,8 @@ public class LevelTests : GameTest
 		Assert.True(Find("dropPassenger").transform.position.z < 4.5f);
 		Run("wait 0.5");
 		Assert.True(Find("dropPassenger").transform.position.z > 4.5f);
+		Assert.Equal("Walk", Find("dropPassenger").GetComponent<Animator>().lastTrigger);
+		Find("dropPassenger").GetComponent<CharacterExit>().loop = true;
 		Run("enter station1Trigger", "wait 0.5");
 		Transform pick = Find("pickPassenger").transform;
 		Assert.InRange(pick.position.x, 7.4f, 7.7f);
@@ -298,6 +300,7 @@ public class LevelTests : GameTest
 		Assert.Contains(pick.GetComponent<Animator>().lastTrigger, new[] { "leftAnimations", "rightAnimations" });
 		Run("enter tram0 pickPassenger");
 		Assert.Equal("Cart1", Find("pickHolder").transform.parent.name);
+		Assert.NotNull(Find("dropPassenger"));
 	}
 
 	[Fact]
