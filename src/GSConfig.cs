@@ -3,7 +3,7 @@ using System;
 using Prime31;
 
 /// <summary>
-/// Static facade for Play Game Services; Awake stores the instance in obj.
+/// Static facade for Play Game Services; Awake stores the instance.
 /// </summary>
 public class GSConfig : MonoBehaviour
 {
@@ -28,12 +28,12 @@ public class GSConfig : MonoBehaviour
     public static int[]            UnlockAchievementPowerups = new int[5] { 50, 75, 50, 5, 75 };
     public static int[]            UnlockAchievementUseBoosters = new int[5] { 01, 03, 04, 01, 04 };
     
-    static GSConfig obj;
+    static GSConfig instance;
 
 
     void Awake()
     {
-        obj = this;
+        instance = this;
         PlayGameServices.authenticationSucceededEvent += authenticationSucceededEvent;
         PlayGameServices.authenticationFailedEvent += HandleAuthenticationFailedEvent;
 
